@@ -1,0 +1,41 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Media.Animation;
+
+namespace NorneLin.SYDANIASettings.ExpressKeyLayouts
+{
+    /// <summary>
+    /// Interaction logic for PTK640EK.xaml
+    /// </summary>
+    public partial class PTK640EK : UserControl
+    {
+        private Storyboard myI4Storyboard;
+
+        public PTK640EK()
+        {
+            this.InitializeComponent();
+            NameScope.SetNameScope(this, new NameScope());
+        }
+
+        public void EKOutAnimation()
+        {
+            // TryFindResource searches this control, its ancestors and the application resources.
+            // Without "EKmoving", a message box shows and nothing animates.
+            object rsrc = TryFindResource("EKmoving");
+            if(rsrc == null)
+            {
+                MessageBox.Show("Nooo!!!");
+                return;
+            }
+            Storyboard eKstb = (Storyboard)rsrc;
+            eKstb.Begin();
+        }
+
+
+        private void PenCanvas_SourceUpdated(object sender, DataTransferEventArgs e)
+        {
+
+        }
+    }
+}
