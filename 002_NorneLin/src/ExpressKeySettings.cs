@@ -82,10 +82,10 @@ namespace NorneLin
 
         //First index, left or right express keys
         //2nd, which key (the actual number)
-        public void changeExpressKeySetting(Brarovan_TabletDefs.ExpressKeyVals.WhichSide whichSide, Brarovan_TabletDefs.ExpressKeyVals.ExpressKeys whichKey, ExpressKeySettings.ExpressKey newSettingObject)
+        public void changeExpressKeySetting(LanvoTec.ExpressKeyVals.WhichSide whichSide, LanvoTec.ExpressKeyVals.ExpressKeys whichKey, ExpressKeySettings.ExpressKey newSettingObject)
         {
             int i = (int)whichSide;
-            int j = Brarovan_TabletDefs.ExpressKeyVals.ButtonValue(whichKey);
+            int j = LanvoTec.ExpressKeyVals.ButtonValue(whichKey);
             TabletEKs[i, j] = newSettingObject;
         }
 

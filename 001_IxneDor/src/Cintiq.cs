@@ -1,0 +1,9 @@
+namespace IxneDor
+{
+    /// <summary>
+    /// Base class of the tablet interfaces.
+    /// </summary>
+    public class Cintiq
+    {
+    }
+}

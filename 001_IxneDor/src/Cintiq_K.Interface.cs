@@ -1,0 +1,13 @@
+namespace IxneDor
+{
+    public partial class Cintiq_K
+    {
+        unsafe void InterfaceThread()
+        {
+        }
+
+        public unsafe void SendNewDisplayCoords(ScreenFactorClass newSFC)
+        {
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace NorneLin.IPC
+{
+    // Which way a NamedPipeMessage goes.
+    public enum Direction { In, Out }
+}
