@@ -208,19 +208,20 @@ namespace IxneDor
 
         void ResetPenStates()
         {
-                   
+            LastStopNum = -1;
+            LastRotationValue = -1;
         }
 
 
         unsafe void HandleDTK2200_EKDATA(byte* reportBuffer)
         {
-            
+            RaiseChangedKeys(LanvoTec.ExpressKeyVals.WhichSide.Left, reportBuffer[1] | reportBuffer[2] << 8);
+            RaiseChangedKeys(LanvoTec.ExpressKeyVals.WhichSide.Right, reportBuffer[3] | reportBuffer[4] << 8);
         }
 
         unsafe void HandleDTK1300_EKDATA(byte* reportBuffer)
         {
-
-
+            RaiseChangedKeys(LanvoTec.ExpressKeyVals.WhichSide.Left, reportBuffer[1] | reportBuffer[2] << 8);
         }
 
         #endregion
