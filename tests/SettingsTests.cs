@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using LanvoTec;
 using NorneLin;
 using WindowsInput;
@@ -65,5 +68,40 @@ public class SettingsTests
         Assert.Equal(0, stops.LocInc());
         Assert.Equal(1, stops.LocInc());
         Assert.Equal(VirtualKeyCode.NUMPAD2, stops.GetCurrentAction().GetActionValue()[0]);
+    }
+
+    [Fact]
+    public void WrittenSettingsComeBackThroughInitializeFromFile()
+    {
+        ExpressKeySettings saved = new ExpressKeySettings(0xcc);
+        saved.Initialize(false);
+        saved.changeExpressKeySetting(ExpressKeyVals.WhichSide.Right, ExpressKeyVals.ExpressKeys.Key4,
+            new ExpressKeySettings.ExpressKey("Open", ExpressKeySettings.ExpressKeyActionType.Run));
+        saved.TabletAPRGs.LocDec();
+        saved.CintiqLEDs = new byte[] { 3, 7 };
+        saved.WriteExpressKeySettings();
+
+        ExpressKeySettings loaded = new ExpressKeySettings(0xcc);
+        Assert.True(loaded.Initialize(true));
+        File.Delete(@"\LocalDir");
+        Assert.Equal("Open", loaded.TabletEKs[1, 3].ExpressKeyLabel);
+        Assert.Equal(new[] { VirtualKeyCode.CONTROL, VirtualKeyCode.VK_Z }, loaded.TabletEKs[0, 7].KeyCombo);
+        Assert.Equal(VirtualKeyCode.NUMPAD6, loaded.TabletAPRGs.GetCurrentAction().GetActionValue()[0]);
+        Assert.Equal(new byte[] { 3, 7 }, loaded.CintiqLEDs);
+    }
+
+    [Fact]
+    public void GetActionItemsGivesEveryActionTypeInANewList()
+    {
+        ExpressKeySettings settings = new ExpressKeySettings();
+        List<ExpressKeyAction> actions = settings.GetActionItems();
+        Assert.Equal(Enumerable.Range(1, 9).Select(value => (ExpressKeySettings.ExpressKeyActionType)value),
+            actions.Select(action => action.ActionType));
+        actions.Clear();
+
+        ExpressKeySettings.ExpressKeyActionItems items = new ExpressKeySettings.ExpressKeyActionItems(
+            settings.GetActionItems().AsQueryable().OrderByDescending(action => action.ActionType));
+        Assert.Equal(9, items.Count);
+        Assert.Equal(ExpressKeySettings.ExpressKeyActionType.RotationMenu, items[0].ActionType);
     }
 }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using WindowsInput;
 
 namespace NorneLin
@@ -39,17 +40,29 @@ namespace NorneLin
         public ExpressKey[,] TabletEKs;
         public ExpressPadGroup[,] TabletEPGs;
         public RotationGroup TabletAPRGs;
-        private List<ExpressKeyAction> AvailableActions;
+        private List<ExpressKeyAction> AvailableActions = Enum.GetValues(typeof(ExpressKeyActionType)).Cast<ExpressKeyActionType>().Select(type => new ExpressKeyAction(type)).ToList();
         private List<TouchPadRingAction> AvailableTouchOptions;
         private List<ExpressKeyButtonID> AvailableEKButtons;
 
         public byte[] CintiqLEDs;
 
         public void WriteExpressKeySettings()
-        { }
+        {
+            using (FileStream outStream = new FileStream(@"\LocalDir", FileMode.Create))
+                new BinaryFormatter().Serialize(outStream, new object[] { TabletEKs, TabletEPGs, TabletAPRGs, IntuosExpressKeys, CintiqLEDs });
+        }
 
         public void ReadExpressKeySettings()
-        { }
+        {
+            object[] saved;
+            using (FileStream inStream = new FileStream(@"\LocalDir", FileMode.Open))
+                saved = (object[])new BinaryFormatter().Deserialize(inStream);
+            TabletEKs = (ExpressKey[,])saved[0];
+            TabletEPGs = (ExpressPadGroup[,])saved[1];
+            TabletAPRGs = (RotationGroup)saved[2];
+            IntuosExpressKeys = (ExpressKey[])saved[3];
+            CintiqLEDs = (byte[])saved[4];
+        }
 
         private int numOfSides = 2;
 
@@ -109,6 +122,7 @@ namespace NorneLin
             {
                 path = Environment.GetFolderPath(Environment.SpecialFolder.System) + @"\osk.exe";
             }
+            System.Diagnostics.Process.Start(path);
         }
 
         /// <summary>
@@ -123,7 +137,7 @@ namespace NorneLin
             TabletEPGs = new ExpressPadGroup[numOfSides, numExpressGroups];
             TabletAPRGs = new RotationGroup();
 
-            // When loading from file, the defaults are never written and the slots stay null.
+            // When loading from file, the defaults are never written: the saved settings are read.
             if (LoadFromFile)
             {
                 //Read From File

@@ -153,7 +153,7 @@ namespace NorneLin
             this.txtOffsetX.TextChanged += new
                 TextChangedEventHandler(txtOffsetX_TextChanged);
             this.txtOffsetY.TextChanged += new
-                 TextChangedEventHandler(txtOffsetY_TextChanged);
+                 TextChangedEventHandler(txtPixelsY_TextChanged);
         }
 
 
