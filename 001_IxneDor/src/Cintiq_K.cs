@@ -231,9 +231,9 @@ namespace IxneDor
 
         /// <summary>
         /// Starts the interface thread at once, so the handle and PID must be set before Start
-        /// runs. theCSFC stays null on this path.
+        /// runs. Starts from the same identity screen factors as the parameterless constructor.
         /// </summary>
-        public unsafe Cintiq_K(void* inhWcmCintiq, ushort inPID)
+        public unsafe Cintiq_K(void* inhWcmCintiq, ushort inPID) : this()
         {
             hWcmCintiq = inhWcmCintiq;
             exitEvent = new ManualResetEvent(false);

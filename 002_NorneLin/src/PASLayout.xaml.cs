@@ -210,7 +210,7 @@ namespace NorneLin
         private void txtPixelsY_TextChanged(object sender, TextChangedEventArgs e)
         {
             if((txtOffsetY.Text != "")){
-                PASRectangle.RenderTransform = new TranslateTransform(0, int.Parse(txtOffsetY.Text));
+                PASRectangle.RenderTransform = new TranslateTransform(((TranslateTransform)PASRectangle.RenderTransform).X, int.Parse(txtOffsetY.Text));
             }
         }
 
@@ -219,8 +219,7 @@ namespace NorneLin
 
             if ((txtOffsetX.Text != ""))
             {
-                // This replaces the whole transform, so any Y offset in effect drops to 0.
-                PASRectangle.RenderTransform = new TranslateTransform(int.Parse(txtOffsetX.Text), 0);
+                PASRectangle.RenderTransform = new TranslateTransform(int.Parse(txtOffsetX.Text), ((TranslateTransform)PASRectangle.RenderTransform).Y);
             }
         }
 

@@ -21,7 +21,6 @@ namespace NorneLin.SYDANIASettings.ExpressKeyLayouts
         public void EKOutAnimation()
         {
             // TryFindResource searches this control, its ancestors and the application resources.
-            // Without "EKmoving", a message box shows and nothing animates.
             object rsrc = TryFindResource("EKmoving");
             if(rsrc == null)
             {
@@ -29,7 +28,7 @@ namespace NorneLin.SYDANIASettings.ExpressKeyLayouts
                 return;
             }
             Storyboard eKstb = (Storyboard)rsrc;
-            eKstb.Begin();
+            eKstb.Begin(this);
         }
 
 

@@ -31,31 +31,31 @@ namespace NorneLin.SYDANIASettings.PenLayouts
                 case "100802":
                 case "Grip Pen":
                     PenImg.BeginInit();
-                    PenImg.Source = new BitmapImage(new Uri("../../../Resources/GripPenNormal.png", UriKind.Relative));
+                    PenImg.Source = new BitmapImage(new Uri("/NorneLin;component/Resources/GripPenNormal.png", UriKind.Relative));
                     PenImg.EndInit();
                     break;
                 case "100804":
                 case "Art Pen":
                     PenImg.BeginInit();
-                    PenImg.Source = new BitmapImage(new Uri("../../../Resources/ArtPen.png", UriKind.Relative));
+                    PenImg.Source = new BitmapImage(new Uri("/NorneLin;component/Resources/ArtPen.png", UriKind.Relative));
                     PenImg.EndInit();
                     break;
                 case "100902":
                 case "Airbrush Pen":
                     PenImg.BeginInit();
-                    PenImg.Source = new BitmapImage(new Uri("../../../Resources/AirBrushPen.png", UriKind.Relative));
+                    PenImg.Source = new BitmapImage(new Uri("/NorneLin;component/Resources/AirBrushPen.png", UriKind.Relative));
                     PenImg.EndInit();
                     break;
                 case "Ink Pen":
                 case "120802":
                     PenImg.BeginInit();
-                    PenImg.Source = new BitmapImage(new Uri("../../../Resources/Inkling.png", UriKind.Relative));
+                    PenImg.Source = new BitmapImage(new Uri("/NorneLin;component/Resources/Inkling.png", UriKind.Relative));
                     PenImg.EndInit();
                     break;
                 case "Classic Pen":
                 case "140802":
                     PenImg.BeginInit();
-                    PenImg.Source = new BitmapImage(new Uri("../../../Resources/ClassicPen.png", UriKind.Relative));
+                    PenImg.Source = new BitmapImage(new Uri("/NorneLin;component/Resources/ClassicPen.png", UriKind.Relative));
                     PenImg.EndInit();
 
                     break;
