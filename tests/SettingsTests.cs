@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using LanvoTec;
 using NorneLin;
 using WindowsInput;
@@ -88,6 +89,12 @@ public class SettingsTests
         Assert.Equal(new[] { VirtualKeyCode.CONTROL, VirtualKeyCode.VK_Z }, loaded.TabletEKs[0, 7].KeyCombo);
         Assert.Equal(VirtualKeyCode.NUMPAD6, loaded.TabletAPRGs.GetCurrentAction().GetActionValue()[0]);
         Assert.Equal(new byte[] { 3, 7 }, loaded.CintiqLEDs);
+
+        // The file that SaveExpressKeyData creates is closed before it is opened again to write.
+        typeof(ExpressKeySettings).GetMethod("SaveExpressKeyData", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(saved, new object[] { new ExpressKeySettings.ExpressKey[8] });
+        Assert.True(File.Exists(@"\LocalDir"));
+        File.Delete(@"\LocalDir");
     }
 
     [Fact]

@@ -139,9 +139,8 @@ namespace IxneDor
         // Delete Wacom Thread
         public unsafe bool Deinitialize()
         {
-            // Only valid after the two-argument constructor; the parameterless one never creates
-            // the thread, so this call would throw on a null reference.
-            thWacomThread.Abort();
+            // The parameterless constructor never creates the thread, so there is none to stop.
+            thWacomThread?.Abort();
             Module1.CloseHandle(hWcmCintiq);
             return (true);
         }

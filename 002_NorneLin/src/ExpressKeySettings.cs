@@ -251,12 +251,13 @@ namespace NorneLin
             //write to file
             int i;
 
-            File.Create("\\LocalDir");
+            File.Create("\\LocalDir").Close();
             FileStream outStream = new FileStream(@"\LocalDir", FileMode.OpenOrCreate);
 
             for (i = 0; i < EKArray.Length; i++)
             {
             }
+            outStream.Close();
         }
 
         //ObservableCollection for ExpressKey Actions (to allow runtime changes)

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
@@ -64,7 +65,8 @@ namespace NorneLin
 
         /// <summary>
         /// Snapshot of the primary screen from its top-left corner, used as the canvas background.
-        /// The Bitmap is disposed on return, and the BitmapSource holds its own copy of the pixels.
+        /// The Bitmap and its GDI handle are freed on return, and the BitmapSource holds its own
+        /// copy of the pixels.
         /// </summary>
         private static BitmapSource CopyPrimaryScreen()
         {
@@ -76,13 +78,19 @@ namespace NorneLin
                     using (var g = System.Drawing.Graphics.FromImage(originalBitmap))
                     {
                         g.CopyFromScreen(0, 0, 0, 0, originalBitmap.Size);
-                        return Imaging.CreateBitmapSourceFromHBitmap(
-                            originalBitmap.GetHbitmap(),
+                        IntPtr hBitmap = originalBitmap.GetHbitmap();
+                        BitmapSource screen = Imaging.CreateBitmapSourceFromHBitmap(
+                            hBitmap,
                             IntPtr.Zero, System.Windows.Int32Rect.Empty,
                             BitmapSizeOptions.FromEmptyOptions());
+                        DeleteObject(hBitmap);
+                        return screen;
                     }
                 }
             }
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
             
 
@@ -193,10 +201,13 @@ namespace NorneLin
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            // UInt16.Parse throws on empty text or on values above 65535. PreviewTextInput only
-            // limits typed characters to digits.
-            theSFC.CintiqXLoc = UInt16.Parse(txtOffsetX.Text);
-            theSFC.CintiqYLoc = UInt16.Parse(txtOffsetY.Text);
+            // Empty text or a value above 65535 is refused, and nothing is sent. PreviewTextInput
+            // only limits typed characters to digits.
+            ushort offsetX, offsetY;
+            if (!UInt16.TryParse(txtOffsetX.Text, out offsetX) || !UInt16.TryParse(txtOffsetY.Text, out offsetY))
+                return;
+            theSFC.CintiqXLoc = offsetX;
+            theSFC.CintiqYLoc = offsetY;
             // Factors are in thousandths. A 1080-high screen on a 1200-high tablet gives
             // 1080*1000/1200 = 900.
             theSFC.YFactor = (UInt16)((SystemParameters.PrimaryScreenHeight * 1000)/CintiqHeight);
@@ -209,17 +220,17 @@ namespace NorneLin
 
         private void txtPixelsY_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if((txtOffsetY.Text != "")){
-                PASRectangle.RenderTransform = new TranslateTransform(((TranslateTransform)PASRectangle.RenderTransform).X, int.Parse(txtOffsetY.Text));
+            if(int.TryParse(txtOffsetY.Text, out int offsetY)){
+                PASRectangle.RenderTransform = new TranslateTransform(((TranslateTransform)PASRectangle.RenderTransform).X, offsetY);
             }
         }
 
         private void txtOffsetX_TextChanged(object sender, TextChangedEventArgs e)
         {
 
-            if ((txtOffsetX.Text != ""))
+            if (int.TryParse(txtOffsetX.Text, out int offsetX))
             {
-                PASRectangle.RenderTransform = new TranslateTransform(int.Parse(txtOffsetX.Text), ((TranslateTransform)PASRectangle.RenderTransform).Y);
+                PASRectangle.RenderTransform = new TranslateTransform(offsetX, ((TranslateTransform)PASRectangle.RenderTransform).Y);
             }
         }
 

@@ -38,7 +38,9 @@ int WriteFile(void *handle, const void *buffer, uint32_t count, uint32_t *done, 
     return n >= 0;
 }
 
+/* A null handle, which an unconnected Cintiq_K holds, is refused as kernel32 refuses it; it is
+   not taken for descriptor 0. */
 int CloseHandle(void *handle)
 {
-    return close((int)(intptr_t)handle) == 0;
+    return handle != NULL && close((int)(intptr_t)handle) == 0;
 }

@@ -15,7 +15,9 @@ namespace NorneLin.SYDANIASettings.ExpressKeyLayouts
         public PTK640EK()
         {
             this.InitializeComponent();
-            NameScope.SetNameScope(this, new NameScope());
+            // InitializeComponent has already set the scope that holds the XAML names; keep it.
+            if (NameScope.GetNameScope(this) == null)
+                NameScope.SetNameScope(this, new NameScope());
         }
 
         public void EKOutAnimation()
