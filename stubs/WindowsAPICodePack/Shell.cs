@@ -1,4 +1,4 @@
-// Stand-in for the WindowsAPICodePack-Shell package (not served here): _EditPresets.xaml.cs
+// Stand-in for the WindowsAPICodePack-Shell package (not served here): EditPresets.xaml.cs
 // imports its namespace and uses nothing from it, so the namespace alone.
 namespace Microsoft.WindowsAPICodePack.Shell
 {
