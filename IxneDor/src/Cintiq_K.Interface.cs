@@ -51,16 +51,16 @@ namespace IxneDor
                             HandleDTK2200_EKDATA(report);
                         break;
                     case ReportID.ExpressPad:
-                        if (IxneDor_EPadDelegete != null)
-                            IxneDor_EPadDelegete((ExpressKeyVals.WhichSide)report[1], (ExpressKeyVals.ExpressPad)report[2]);
+                        if (IxneDor_EPadDelegate != null)
+                            IxneDor_EPadDelegate((ExpressKeyVals.WhichSide)report[1], (ExpressKeyVals.ExpressPad)report[2]);
                         break;
                     case ReportID.PenProxIn:
                         HandlePenProxIn(report);
                         break;
                     case ReportID.PenProxOut:
                         ResetPenStates();
-                        if (IxneDor_PenProxOutDelegete != null)
-                            IxneDor_PenProxOutDelegete();
+                        if (IxneDor_PenProxOutDelegate != null)
+                            IxneDor_PenProxOutDelegate();
                         break;
                     case ReportID.Pen:
                         HandlePenData(report);
@@ -77,8 +77,8 @@ namespace IxneDor
             LastEKStates[(int)side] = keys;
             for (int key = 0; key <= (int)ExpressKeyVals.ExpressKeys.Key9; key++)
             {
-                if ((changed >> key & 1) != 0 && IxneDor_EKeyDelegete != null)
-                    IxneDor_EKeyDelegete(side, (ExpressKeyVals.ExpressKeys)key, (ExpressKeyVals.EKButtonState)(keys >> key & 1));
+                if ((changed >> key & 1) != 0 && IxneDor_EKeyDelegate != null)
+                    IxneDor_EKeyDelegate(side, (ExpressKeyVals.ExpressKeys)key, (ExpressKeyVals.EKButtonState)(keys >> key & 1));
             }
         }
 
@@ -90,8 +90,8 @@ namespace IxneDor
                 penID[2 * i] = FourBitsToChar(reportBuffer[1 + i], 1);
                 penID[2 * i + 1] = FourBitsToChar(reportBuffer[1 + i], 2);
             }
-            if (IxneDor_PenProxInDelegete != null)
-                IxneDor_PenProxInDelegete(new PenInfoClass { PenID = Encoding.ASCII.GetString(penID) });
+            if (IxneDor_PenProxInDelegate != null)
+                IxneDor_PenProxInDelegate(new PenInfoClass { PenID = Encoding.ASCII.GetString(penID) });
         }
 
         unsafe void HandlePenData(byte* reportBuffer)
@@ -104,8 +104,8 @@ namespace IxneDor
             // Stops are RotSensVal apart. Turning onto another stop gives the direction of the
             // shorter way round from the last value; the first value after proximity only sets it.
             int stop = angle / RotSensVal;
-            if (LastRotationValue >= 0 && stop != LastStopNum && IxneDor_PenRotationDelegete != null)
-                IxneDor_PenRotationDelegete((angle - LastRotationValue + 3600) % 3600 < 1800 ?
+            if (LastRotationValue >= 0 && stop != LastStopNum && IxneDor_PenRotationDelegate != null)
+                IxneDor_PenRotationDelegate((angle - LastRotationValue + 3600) % 3600 < 1800 ?
                     ExpressKeyVals.RotationDirection.Clockwise : ExpressKeyVals.RotationDirection.CounterClockwise);
             LastStopNum = stop;
             LastRotationValue = angle;

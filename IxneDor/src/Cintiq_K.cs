@@ -33,42 +33,42 @@ namespace IxneDor
         /// </summary>
         public event ExpressKeyHandler ExpressKeyEvent
         {
-            add { IxneDor_EKeyDelegete += value; }
-            remove { IxneDor_EKeyDelegete -= value; }
+            add { IxneDor_EKeyDelegate += value; }
+            remove { IxneDor_EKeyDelegate -= value; }
         }
-        ExpressKeyHandler IxneDor_EKeyDelegete;
+        ExpressKeyHandler IxneDor_EKeyDelegate;
 
         public delegate void ExpressPadHandler(LanvoTec.ExpressKeyVals.WhichSide wsSide, LanvoTec.ExpressKeyVals.ExpressPad epLoc);
         public event ExpressPadHandler ExpressPadEvent
         {
-            add { IxneDor_EPadDelegete += value; }
-            remove { IxneDor_EPadDelegete -= value; }
+            add { IxneDor_EPadDelegate += value; }
+            remove { IxneDor_EPadDelegate -= value; }
         }
-        ExpressPadHandler IxneDor_EPadDelegete;
+        ExpressPadHandler IxneDor_EPadDelegate;
 
         public delegate void PenRotationHandler(LanvoTec.ExpressKeyVals.RotationDirection rotDirection);
         public event PenRotationHandler PenRotateEvent
         {
-            add { IxneDor_PenRotationDelegete += value; }
-            remove { IxneDor_PenRotationDelegete -= value; }
+            add { IxneDor_PenRotationDelegate += value; }
+            remove { IxneDor_PenRotationDelegate -= value; }
         }
-        PenRotationHandler IxneDor_PenRotationDelegete;
+        PenRotationHandler IxneDor_PenRotationDelegate;
 
         public delegate void PenProxInHandler(LanvoTec.PenInfoClass myPIC);
         public event PenProxInHandler PenProxInEvent
         {
-            add { IxneDor_PenProxInDelegete += value; }
-            remove { IxneDor_PenProxInDelegete -= value; }
+            add { IxneDor_PenProxInDelegate += value; }
+            remove { IxneDor_PenProxInDelegate -= value; }
         }
-        PenProxInHandler IxneDor_PenProxInDelegete;
+        PenProxInHandler IxneDor_PenProxInDelegate;
 
         public delegate void PenProxOutHandler();
         public event PenProxOutHandler PenProxOutEvent
         {
-            add { IxneDor_PenProxOutDelegete += value; }
-            remove { IxneDor_PenProxOutDelegete -= value; }
+            add { IxneDor_PenProxOutDelegate += value; }
+            remove { IxneDor_PenProxOutDelegate -= value; }
         }
-        PenProxOutHandler IxneDor_PenProxOutDelegete;
+        PenProxOutHandler IxneDor_PenProxOutDelegate;
 
         public delegate void PenCurrentRotationAngleHandler(float RotationAngle, float distanceMM);
         /// <summary>

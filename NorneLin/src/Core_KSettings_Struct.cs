@@ -62,7 +62,7 @@ namespace NorneLin
 
     //Raw Static strings of all available pen types.
 
-    static class AvailalePens {
+    static class AvailablePens {
         /// <summary>
         /// Each Id equals the row's index. The flag columns follow the PenType constructor order.
         /// </summary>

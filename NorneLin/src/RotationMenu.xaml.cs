@@ -123,7 +123,7 @@ namespace NorneLin {
         /// Calculate a point on a circle.
         /// </summary>
         /// <param name="midPoint">Point at the center of the circle, where the radius will be calculated from</param>
-        /// <param name="Radians">angel in Radians</param>
+        /// <param name="Radians">angle in Radians</param>
         /// <param name="Radius">distance from the center, in pixels?</param>
         /// <returns></returns>
         private Point PointOnCircle(Point midPoint, double Radians, double Radius) {
