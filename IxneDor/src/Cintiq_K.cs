@@ -104,9 +104,7 @@ namespace IxneDor
         // Return as a string a Description of the tablet type
         public string CintiqType()
         {
-            // The ushort PID is widened to int so it can be compared against the enum value and
-            // the literal product IDs.
-            switch ((int) PID)
+            switch (PID)
             {
 
                 case (int)HIDAttributes.ProductID:

@@ -97,9 +97,7 @@ namespace NorneLin
         //2nd, which key (the actual number)
         public void changeExpressKeySetting(LanvoTec.ExpressKeyVals.WhichSide whichSide, LanvoTec.ExpressKeyVals.ExpressKeys whichKey, ExpressKeySettings.ExpressKey newSettingObject)
         {
-            int i = (int)whichSide;
-            int j = LanvoTec.ExpressKeyVals.ButtonValue(whichKey);
-            TabletEKs[i, j] = newSettingObject;
+            TabletEKs[(int)whichSide, LanvoTec.ExpressKeyVals.ButtonValue(whichKey)] = newSettingObject;
         }
 
         /// <summary>

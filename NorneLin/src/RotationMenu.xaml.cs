@@ -49,15 +49,14 @@ namespace NorneLin {
             _stopPoints = new List<Point>(_numberOfStops);
 
             // This is the angle between stops in radians: 4 stops give π/2, which is 90 degrees.
-            ThetaVal = 2 * Math.PI / (float)_numberOfStops;
+            ThetaVal = 2 * Math.PI / _numberOfStops;
             midPoint.X = MainCircle.Width / 2;
             midPoint.Y = MainCircle.Height / 2;
             _radius = (int)(MainCircle.Height / 2);
 
             //Set the rotation so it is at zero point.
-            RotateTransform rotation = new RotateTransform(90, midPoint.X, midPoint.Y);
             // rotateMain later sets 90 - ang, so this matches an angle of zero.
-            MainCircle.RenderTransform = rotation;
+            MainCircle.RenderTransform = new RotateTransform(90, midPoint.X, midPoint.Y);
             
         }
         #endregion
@@ -113,8 +112,7 @@ namespace NorneLin {
                 double textRotAngle = 57.29577951308232 * (i * ThetaVal + ThetaVal * .5);  //Convert from Radians to Degrees.
 
                 //Rotate Text back so it is read horizontal rather than rotated.
-                RotateTransform rotation = new RotateTransform(90 + textRotAngle, origin.X, origin.Y);
-                t.RenderTransform = rotation;
+                t.RenderTransform = new RotateTransform(90 + textRotAngle, origin.X, origin.Y);
             }
         }
 
@@ -151,7 +149,7 @@ namespace NorneLin {
             }
             // Queued on the window's dispatcher so callers on other threads can update it. Both
             // values are divided by ten, so 900 arrives as 90.
-            Dispatcher.BeginInvoke( new RotationMenu.AngleRenderCallback(rotateMain),  angle/(float)10, distance/(float)10);
+            Dispatcher.BeginInvoke( new RotationMenu.AngleRenderCallback(rotateMain),  angle/10, distance/10);
         }
 
         /// <summary>
@@ -193,8 +191,7 @@ namespace NorneLin {
 
             // Positive angles turn clockwise, so a larger ang turns the circle counter-clockwise.
             // An ang of 0 restores the initial 90.
-            RotateTransform rotation = new RotateTransform(90 - ang, midPoint.X, midPoint.Y);
-            MainCircle.RenderTransform = rotation;
+            MainCircle.RenderTransform = new RotateTransform(90 - ang, midPoint.X, midPoint.Y);
         }
 
         

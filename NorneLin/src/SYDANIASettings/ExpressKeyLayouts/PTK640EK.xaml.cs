@@ -29,8 +29,7 @@ namespace NorneLin.SYDANIASettings.ExpressKeyLayouts
                 MessageBox.Show("Nooo!!!");
                 return;
             }
-            Storyboard eKstb = (Storyboard)rsrc;
-            eKstb.Begin(this);
+            ((Storyboard)rsrc).Begin(this);
         }
 
 

@@ -23,10 +23,9 @@ namespace NorneLin.SYDANIASettings.PenLayouts
         }
         private void AddPenImage(string PenID)  
         {
-            string Pen = PenID;
             // Each pen is matched by its numeric ID or its display name, and both labels of a pair
             // share one case. An unmatched ID leaves the image without a source.
-            switch (Pen)
+            switch (PenID)
             {
                 case "100802":
                 case "Grip Pen":
@@ -65,12 +64,11 @@ namespace NorneLin.SYDANIASettings.PenLayouts
         }
         private void HideAndShowPenControls(string PenID)
         {
-            string Pen = PenID;
             // Each case sets all four controls explicitly, so a known pen never depends on earlier
             // state. An unknown ID hits default and leaves every control as the XAML declares it,
             // which is visible. The tip combo and tip bar are never touched, so every pen keeps
             // them.
-            switch (Pen)
+            switch (PenID)
             {
                 case "100802":
                 case "Grip Pen":
